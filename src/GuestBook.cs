@@ -5,7 +5,6 @@ using FangPage.WMS;
 using FangPage.WMS.Bll;
 using FangPage.WMS.Model;
 using FangPage.Data;
-using FangPage.WMS.Utility;
 
 namespace CaldaLor
 {
