@@ -13,7 +13,7 @@
 </div>
 <% } %>
 <p>
-<% for (int i = 1; (i - 1) * pager.pagesize < pager.total; i++) { %>
+<% for (int i = 1; i <= (pager.total + pager.pagesize - 1) / pager.pagesize; i++) { %>
 <a href="guestbooklist.aspx?sortid=<%= sortid %>&amp;pageindex=<%= i %>&amp;pagesize=<%= pager.pagesize %>"><%= i %></a>
 <% } %>
 </p>
